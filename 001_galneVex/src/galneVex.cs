@@ -386,6 +386,25 @@ namespace galneVex
     }
 
     /// <summary>
+    /// 直线方程ax+by+c=0的参数
+    /// </summary>
+    public struct LINE
+    {
+        /// <summary>
+        /// 参数a
+        /// </summary>
+        public double a;
+        /// <summary>
+        /// 参数b
+        /// </summary>
+        public double b;
+        /// <summary>
+        /// 参数c
+        /// </summary>
+        public double c;
+    }
+
+    /// <summary>
     /// 网格几何计算
     /// </summary>
     public static class WebGeometry
