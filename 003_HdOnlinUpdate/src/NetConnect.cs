@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ServiceModel;
+using System.Configuration;
 using System.IO;
 using IhdOnlineServices;
 
@@ -10,7 +11,7 @@ namespace HdOnlinUpdate
     {
         public static ChannelFactory<IhdOnline> GetWcf()
         {
-            string url = "http://update-server.example:8001/HdOnlineUpdateServices/hdUpdate";
+            string url = ConfigurationManager.AppSettings["HdOnlineServiceUrl"];
             BasicHttpBinding binding = new BasicHttpBinding();
             EndpointAddress address = new EndpointAddress(new Uri(url));
             //设置传输报文最大为5M
