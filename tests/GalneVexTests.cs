@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.IO;
 using System.Runtime.Serialization.Json;
 using galneVex;
 using Xunit;
@@ -10,13 +9,7 @@ namespace Tests
     {
         private static T RoundTrip<T>(T obj)
         {
-            DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
-            using (MemoryStream ms = new MemoryStream())
-            {
-                serializer.WriteObject(ms, obj);
-                ms.Position = 0;
-                return (T)serializer.ReadObject(ms);
-            }
+            return ZaldeLioMatrialTests.RoundTrip(new DataContractJsonSerializer(typeof(T)), obj);
         }
 
         private static void Near(float x, float y, PointF po)

@@ -7,9 +7,11 @@ namespace Tests
 {
     public class ZaldeLioMatrialTests
     {
-        private static T RoundTrip<T>(T obj)
+        /// <summary>
+        /// 写出再读回
+        /// </summary>
+        internal static T RoundTrip<T>(XmlObjectSerializer serializer, T obj)
         {
-            DataContractSerializer serializer = new DataContractSerializer(typeof(T));
             using (MemoryStream ms = new MemoryStream())
             {
                 serializer.WriteObject(ms, obj);
@@ -40,7 +42,7 @@ namespace Tests
         {
             HdWindowsSharp kept = new HdWindowsSharp { PrdName = "平开窗", Width = 1500, Height = 1200 };
             kept.Area = 5;
-            HdWindowsSharp keptBack = RoundTrip(kept);
+            HdWindowsSharp keptBack = RoundTrip(new DataContractSerializer(typeof(HdWindowsSharp)), kept);
             Assert.Equal("平开窗", keptBack.PrdName);
             Assert.Equal(5, keptBack.Area);
             Assert.Equal(1.8, keptBack.AreaPrice);
@@ -48,12 +50,12 @@ namespace Tests
             HdWindowsSharp zero = new HdWindowsSharp { Width = 1500, Height = 1200 };
             zero.Area = 0;
             zero.AreaPrice = 9;
-            HdWindowsSharp zeroBack = RoundTrip(zero);
+            HdWindowsSharp zeroBack = RoundTrip(new DataContractSerializer(typeof(HdWindowsSharp)), zero);
             Assert.Equal(1.8, zeroBack.Area);
             Assert.Equal(1.8, zeroBack.AreaPrice);
 
             HdSharpList line = new HdSharpList { WindowsId = 3, SharpName = "执手", Count = 2, PriceCount = 35.5 };
-            HdSharpList lineBack = RoundTrip(line);
+            HdSharpList lineBack = RoundTrip(new DataContractSerializer(typeof(HdSharpList)), line);
             Assert.Equal(3, lineBack.WindowsId);
             Assert.Equal("执手", lineBack.SharpName);
             Assert.Equal(35.5, lineBack.PriceCount);
