@@ -41,12 +41,13 @@ namespace HdOnlinUpdate
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            _downFile = Path.Combine(Path.GetTempPath(), Path.GetFileName(new Uri(_editionDownUrl).LocalPath));
+            Uri url = new Uri(_editionDownUrl);
+            _downFile = Path.Combine(Path.GetTempPath(), Path.GetFileName(url.LocalPath));
             NetConnect.WrirtLog("开始下载: " + _editionDownUrl);
             WebClient client = new WebClient();
             client.DownloadProgressChanged += client_DownloadProgressChanged;
             client.DownloadFileCompleted += client_DownloadFileCompleted;
-            client.DownloadFileAsync(new Uri(_editionDownUrl), _downFile);
+            client.DownloadFileAsync(url, _downFile);
         }
 
         private void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
