@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
@@ -24,19 +23,9 @@ namespace Tests
         {
             _ownsLogDir = !Directory.Exists(_logDir);
             Directory.CreateDirectory(_logDir);
-            _server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe") { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false });
-            for (int i = 0; i < 100; i++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", 8001))
-                        return;
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(200);
-                }
-            }
+            _server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe") { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true });
+            // 替身在服务和升级包都开始监听后才打印第一行
+            _server.StandardOutput.ReadLine();
         }
 
         public void Dispose()
