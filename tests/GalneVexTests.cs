@@ -148,6 +148,8 @@ namespace Tests
             Assert.Equal(0, WebGeometry.InsidePolygon(4, square, new PointF(3, 5)));
             Assert.Equal(1, WebGeometry.InsidePolygon(4, square, new PointF(3, 10)));
             Assert.Equal(2, WebGeometry.InsidePolygon(4, square, new PointF(-3, 5)));
+            PointF[] diamond = { new PointF(10, 0), new PointF(20, 10), new PointF(10, 20), new PointF(0, 10) };
+            Assert.Equal(0, WebGeometry.InsidePolygon(4, diamond, new PointF(10, 10)));
         }
 
         [Fact]

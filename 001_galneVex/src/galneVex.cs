@@ -837,9 +837,9 @@ namespace galneVex
             LINESEG l = new LINESEG();
             ll.Start = q;
             ll.End = q;
-            // The ray runs right from q to a far X. 1e200 exceeds the float range, so
-            // Convert.ToSingle turns it into positive infinity.
-            ll.End.X = Convert.ToSingle(Infinity);
+            // The ray runs right from q to the largest X a float holds. An infinite end would make
+            // the cross products NaN wherever the ray meets a vertex.
+            ll.End.X = float.MaxValue;
             for (j = vcount, i = 0; i <= vcount - 1; i++)
             {
                 l.Start = Polygon[i];
