@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 在 127.0.0.1:8001 启动替身升级服务器；测试宿主旁没有 log 目录时建一个，结束时删掉
+    /// 在 127.0.0.1:8001 启动替身升级服务器；测试宿主旁原本没有 log 目录时，结束时删掉它
     /// </summary>
     public class UpdateServerFixture : IDisposable
     {
@@ -22,7 +22,6 @@ namespace Tests
         public UpdateServerFixture()
         {
             _ownsLogDir = !Directory.Exists(_logDir);
-            Directory.CreateDirectory(_logDir);
             _server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe") { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true });
             // 替身在服务和升级包都开始监听后才打印第一行
             _server.StandardOutput.ReadLine();
@@ -31,7 +30,7 @@ namespace Tests
         public void Dispose()
         {
             _server.Kill();
-            if (_ownsLogDir)
+            if (_ownsLogDir && Directory.Exists(_logDir))
                 Directory.Delete(_logDir, true);
         }
     }

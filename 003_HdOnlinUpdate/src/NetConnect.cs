@@ -34,6 +34,7 @@ namespace HdOnlinUpdate
             string dir= Application.StartupPath + "\\log\\" + DateTime.Now.ToString("yyyyMMdd")+"_log.txt" ;
             string hearde = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +"\t\t ";
             msg = hearde + msg;
+            Directory.CreateDirectory(Application.StartupPath + "\\log");
             StreamWriter sw = new StreamWriter(dir, true);
             if (!System.IO.File.Exists(dir))
             {
