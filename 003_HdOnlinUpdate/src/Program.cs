@@ -50,7 +50,7 @@ namespace HdOnlinUpdate
                            if (string.IsNullOrEmpty(EditionInfo))
                            {
                                
-                               if( showUpIngo) MessageBox.Show("已是最新版,不需要升级!", "升级提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                               if( showUpIngo) MessageBox.Show("已是最新版,不需要升级!", "升级提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                Environment.Exit(0);
                            }
                            else
