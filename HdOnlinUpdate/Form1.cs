@@ -43,7 +43,7 @@ namespace HdOnlinUpdate
         {
             Uri url = new Uri(_editionDownUrl);
             _downFile = Path.Combine(Path.GetTempPath(), Path.GetFileName(url.LocalPath));
-            NetConnect.WrirtLog("开始下载: " + _editionDownUrl);
+            NetConnect.WriteLog("开始下载: " + _editionDownUrl);
             WebClient client = new WebClient();
             client.DownloadProgressChanged += client_DownloadProgressChanged;
             client.DownloadFileCompleted += client_DownloadFileCompleted;
@@ -61,7 +61,7 @@ namespace HdOnlinUpdate
             {
                 if (e.Error != null)
                     throw new Exception("下载失败: " + e.Error.Message);
-                NetConnect.WrirtLog("下载完成: " + _downFile);
+                NetConnect.WriteLog("下载完成: " + _downFile);
                 string appDir = Path.GetDirectoryName(_updateAppPath);
                 if (_editionUpType == "zip")
                 {
@@ -78,13 +78,13 @@ namespace HdOnlinUpdate
                 }
                 else
                     File.Copy(_downFile, _updateAppPath, true);
-                NetConnect.WrirtLog("安装完成: " + appDir);
+                NetConnect.WriteLog("安装完成: " + appDir);
                 Process.Start(_updateAppPath);
-                NetConnect.WrirtLog("启动主程序: " + _updateAppPath);
+                NetConnect.WriteLog("启动主程序: " + _updateAppPath);
             }
             catch (Exception ex)
             {
-                NetConnect.WrirtLog("升级失败: " + ex.Message);
+                NetConnect.WriteLog("升级失败: " + ex.Message);
                 lblState.Text = "升级失败: " + ex.Message;
                 return;
             }

@@ -28,17 +28,17 @@ namespace HdOnlinUpdate
         /// 写入操作日志
         /// </summary>
         /// <param name="msg">操作内容</param>
-        public static void WrirtLog(string msg)
+        public static void WriteLog(string msg)
         {
-            //获取本地 log 目录
-            string dir= Application.StartupPath + "\\log\\" + DateTime.Now.ToString("yyyyMMdd")+"_log.txt" ;
-            string hearde = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +"\t\t ";
-            msg = hearde + msg;
+            //获取本地 log 目录下的日志文件
+            string logFile= Application.StartupPath + "\\log\\" + DateTime.Now.ToString("yyyyMMdd")+"_log.txt" ;
+            string header = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +"\t\t ";
+            msg = header + msg;
             Directory.CreateDirectory(Application.StartupPath + "\\log");
-            StreamWriter sw = new StreamWriter(dir, true);
-            if (!System.IO.File.Exists(dir))
+            StreamWriter sw = new StreamWriter(logFile, true);
+            if (!System.IO.File.Exists(logFile))
             {
-                File.Create(dir);
+                File.Create(logFile);
             }
             //保存到本地文件
             sw.WriteLine(msg);

@@ -18,7 +18,7 @@ namespace HdOnlinUpdate
             string AppUid;
             int TypeId;
             string AppCurVersion,EditionDownUrl,EditionInfo, EditionUpType, UpdateAppPath, EditionExtra ;
-            bool showUpIngo=false;
+            bool showUpInfo=false;
             if (args == null || args.Length!=4)
             {
                 AppUid="";
@@ -30,7 +30,7 @@ namespace HdOnlinUpdate
                 AppUid = args[0];
                 TypeId = Convert.ToInt32(args[1]);
                 UpdateAppPath=args[2];
-                showUpIngo = Convert.ToBoolean(args[3]);
+                showUpInfo = Convert.ToBoolean(args[3]);
                 UpdateAppPath = UpdateAppPath.Replace("\"", "");
             }
             try
@@ -50,7 +50,7 @@ namespace HdOnlinUpdate
                            if (string.IsNullOrEmpty(EditionInfo))
                            {
                                
-                               if( showUpIngo) MessageBox.Show("已是最新版,不需要升级!", "升级提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                               if( showUpInfo) MessageBox.Show("已是最新版,不需要升级!", "升级提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                Environment.Exit(0);
                            }
                            else
