@@ -81,8 +81,7 @@ namespace galneVex
 
             // The text is the length of points 0 to 1 rounded to one decimal, kept in step with
             // GetValue.
-            double bzVal = Math.Round(WebGeometry.Dist(myPoints[0], myPoints[1]), 1);
-            _bzText = bzVal.ToString();
+            _bzText = Math.Round(WebGeometry.Dist(myPoints[0], myPoints[1]), 1).ToString();
         }
 
         /// <summary>
@@ -173,22 +172,15 @@ namespace galneVex
                 if (WebMath.HasInRect(po, firPo, secPo))
                     return true;
             }
-            PointF po1, po2;
-            po1 = myPoints[0];
-            po2 = myPoints[4];
-            if (WebMath.HasCrossRect(po1, po2, firPo, secPo))
+            if (WebMath.HasCrossRect(myPoints[0], myPoints[4], firPo, secPo))
                 return true;
             else
             {
-                po1 = myPoints[1];
-                po2 = myPoints[5];
-                if (WebMath.HasCrossRect(po1, po2, firPo, secPo))
+                if (WebMath.HasCrossRect(myPoints[1], myPoints[5], firPo, secPo))
                     return true;
                 else
                 {
-                    po1 = myPoints[2];
-                    po2 = myPoints[3];
-                    if (WebMath.HasCrossRect(po1, po2, firPo, secPo))
+                    if (WebMath.HasCrossRect(myPoints[2], myPoints[3], firPo, secPo))
                         return true;
                     else
                         return false;
@@ -236,8 +228,7 @@ namespace galneVex
                 myPoints[4] = new PointF(myPoints[2].X - 15, myPoints[2].Y);
                 myPoints[5] = new PointF(myPoints[3].X - 15, myPoints[3].Y);
             }  
-            double bzVal = Math.Round(WebGeometry.Dist(myPoints[0], myPoints[1]), 1);
-            _bzText = bzVal.ToString();
+            _bzText = Math.Round(WebGeometry.Dist(myPoints[0], myPoints[1]), 1).ToString();
         }
     }
     #endregion
@@ -453,7 +444,7 @@ namespace galneVex
         public static double Dist(PointF p1, PointF p2)
         {
             // The squared sum is evaluated in float and only then widened to double.
-            return Math.Sqrt((double)((p1.X - p2.X) * (p1.X - p2.X) + (p1.Y - p2.Y) * (p1.Y - p2.Y)));
+            return Math.Sqrt((p1.X - p2.X) * (p1.X - p2.X) + (p1.Y - p2.Y) * (p1.Y - p2.Y));
         }
 
         /// <summary>
@@ -577,12 +568,9 @@ namespace galneVex
         /// <returns>返回点是否在线段上，如果x小于0，点c在线段ab所在直线的ba方向上；当x大于1，点c在线段ab所在直线的ab方向上；当x等于0，c的坐标即是a的坐标,依次类推</returns>
         public static double Relation(PointF p, LINESEG l)
         {
-            LINESEG tl = new LINESEG();
-            tl.Start = l.Start;
-            tl.End = p;
             // r is AP·AB / |AB|². For example, A(0,0), B(10,0), P(5,3) give r = 0.5. A zero-length
             // segment divides by zero.
-            return Dotmultiply(tl.End, l.End, l.Start) / (Dist(l.Start, l.End) * Dist(l.Start, l.End));
+            return Dotmultiply(p, l.End, l.Start) / (Dist(l.Start, l.End) * Dist(l.Start, l.End));
         }
 
         /// <summary>
@@ -672,8 +660,6 @@ namespace galneVex
             PointF o = new PointF();
             PointF s = new PointF();
             PointF e = new PointF();
-            o.Y = 0;
-            o.X = o.Y;
             s.X = l1.End.X - l1.Start.X;
             s.Y = l1.End.Y - l1.Start.Y;
             e.X = l2.End.X - l2.Start.X;
@@ -783,10 +769,8 @@ namespace galneVex
         /// <returns></returns>
         public static bool intersection(LINESEG l1, LINESEG l2, ref PointF inter)
         {
-            LINE ll1 = new LINE();
-            LINE ll2 = new LINE();
-            ll1 = makeline(l1.Start, l1.End);
-            ll2 = makeline(l2.Start, l2.End);
+            LINE ll1 = makeline(l1.Start, l1.End);
+            LINE ll2 = makeline(l2.Start, l2.End);
             // Both segments are extended to infinite lines, so the point returned may lie outside
             // either segment.
             if (lineintersect(ll1, ll2, ref inter))
@@ -1142,19 +1126,17 @@ namespace galneVex
             // After one end moves, the slanted points are rebuilt from the new base direction.
             // This block must stay identical to upData, or resizing and updating will disagree.
             double angle = WebMath.GetAngle(myPoints[0], myPoints[1]);
-            double angle1Val = Angle1;
-            double angle2Val = Angle2;
             // The hypotenuse is the slanted side whose perpendicular rise from the base equals
             // xcWidth. For example, xcWidth 100 and Angle1 30 give 100 / sin(0.524), which is
             // about 200. An angle of 0 makes the sine zero, so the length becomes infinite.
-            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle1Val));
-            myPoints[4] = WebMath.RelativePoint(myPoints[0], angle1Val + angle, hypotenuse);
-            myPoints[5] = WebMath.RelativePoint(myPoints[0], angle1Val + angle, hypotenuse / 2);
-            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle2Val));
+            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle1));
+            myPoints[4] = WebMath.RelativePoint(myPoints[0], Angle1 + angle, hypotenuse);
+            myPoints[5] = WebMath.RelativePoint(myPoints[0], Angle1 + angle, hypotenuse / 2);
+            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle2));
             // The second side is measured from the reverse direction (180 - Angle2), so both sides
             // lean towards the inside of the span.
-            myPoints[3] = WebMath.RelativePoint(myPoints[1], 180 - angle2Val + angle, hypotenuse);
-            myPoints[2] = WebMath.RelativePoint(myPoints[1], 180 - angle2Val + angle, hypotenuse / 2);
+            myPoints[3] = WebMath.RelativePoint(myPoints[1], 180 - Angle2 + angle, hypotenuse);
+            myPoints[2] = WebMath.RelativePoint(myPoints[1], 180 - Angle2 + angle, hypotenuse / 2);
         }
 
         /// <summary>
@@ -1165,14 +1147,12 @@ namespace galneVex
             // Points 0 and 1 are the base. Points 4 and 3 are the far ends of the slanted sides at
             // each end, and points 5 and 2 are the midpoints of those sides.
             double angle = WebMath.GetAngle(myPoints[0], myPoints[1]);
-            double angle1Val = Angle1;
-            double angle2Val = Angle2;
-            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle1Val));
-            myPoints[4] = WebMath.RelativePoint(myPoints[0], angle1Val + angle, hypotenuse);
-            myPoints[5] = WebMath.RelativePoint(myPoints[0], angle1Val + angle, hypotenuse / 2);
-            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle2Val));
-            myPoints[3] = WebMath.RelativePoint(myPoints[1], 180 - angle2Val + angle, hypotenuse);
-            myPoints[2] = WebMath.RelativePoint(myPoints[1], 180 - angle2Val + angle, hypotenuse / 2);
+            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle1));
+            myPoints[4] = WebMath.RelativePoint(myPoints[0], Angle1 + angle, hypotenuse);
+            myPoints[5] = WebMath.RelativePoint(myPoints[0], Angle1 + angle, hypotenuse / 2);
+            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle2));
+            myPoints[3] = WebMath.RelativePoint(myPoints[1], 180 - Angle2 + angle, hypotenuse);
+            myPoints[2] = WebMath.RelativePoint(myPoints[1], 180 - Angle2 + angle, hypotenuse / 2);
         }
     }
     #endregion
@@ -1298,16 +1278,14 @@ namespace galneVex
             // line after the rebuild would take the direction from the new edge instead of the
             // previous one.
             double angle = WebMath.GetAngle(myPoints[0], myPoints[1]);
-            double angle1Val = Angle1;
-            double angle2Val = Angle2;
-            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle1Val));
+            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle1));
             // Points 5 and 2 are the centres of the two slanted ends. Points 4/0 and 3/1 sit half
             // the hypotenuse on either side, so each end stays centred on its point.
-            myPoints[4] = WebMath.RelativePoint(myPoints[5], angle1Val + angle, hypotenuse / 2);
-            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + angle1Val + angle, hypotenuse / 2);
-            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle2Val));
-            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - angle2Val + angle, hypotenuse / 2);
-            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - angle2Val + angle, hypotenuse / 2);
+            myPoints[4] = WebMath.RelativePoint(myPoints[5], Angle1 + angle, hypotenuse / 2);
+            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + Angle1 + angle, hypotenuse / 2);
+            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle2));
+            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - Angle2 + angle, hypotenuse / 2);
+            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - Angle2 + angle, hypotenuse / 2);
         }
 
         /// <summary>
@@ -1318,14 +1296,12 @@ namespace galneVex
             // This is the same geometry as sizeChange. Point 0 lies opposite point 4 through point
             // 5, at 180 degrees further round.
             double angle = WebMath.GetAngle(myPoints[0], myPoints[1]);
-            double angle1Val = Angle1;
-            double angle2Val = Angle2;
-            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle1Val));
-            myPoints[4] = WebMath.RelativePoint(myPoints[5], angle1Val + angle, hypotenuse / 2);
-            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + angle1Val + angle, hypotenuse / 2);
-            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle2Val));
-            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - angle2Val + angle, hypotenuse / 2);
-            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - angle2Val + angle, hypotenuse / 2);
+            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle1));
+            myPoints[4] = WebMath.RelativePoint(myPoints[5], Angle1 + angle, hypotenuse / 2);
+            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + Angle1 + angle, hypotenuse / 2);
+            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle2));
+            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - Angle2 + angle, hypotenuse / 2);
+            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - Angle2 + angle, hypotenuse / 2);
         }
     }
     #endregion
@@ -1448,14 +1424,12 @@ namespace galneVex
                     myPoints[2] = new PointF(myPoints[2].X, myPoints[2].Y + y);
             }
             double angle = WebMath.GetAngle(myPoints[0], myPoints[1]);
-            double angle1Val = Angle1;
-            double angle2Val = Angle2;
-            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle1Val));
-            myPoints[4] = WebMath.RelativePoint(myPoints[5], angle1Val + angle, hypotenuse / 2);
-            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + angle1Val + angle, hypotenuse / 2);
-            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle2Val));
-            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - angle2Val + angle, hypotenuse / 2);
-            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - angle2Val + angle, hypotenuse / 2);
+            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle1));
+            myPoints[4] = WebMath.RelativePoint(myPoints[5], Angle1 + angle, hypotenuse / 2);
+            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + Angle1 + angle, hypotenuse / 2);
+            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle2));
+            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - Angle2 + angle, hypotenuse / 2);
+            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - Angle2 + angle, hypotenuse / 2);
             // The extension points follow point 5, so they are rebuilt after every resize.
             upDataExt();
         }
@@ -1466,14 +1440,12 @@ namespace galneVex
         public override void upData()
         {
             double angle = WebMath.GetAngle(myPoints[0], myPoints[1]);
-            double angle1Val = Angle1;
-            double angle2Val = Angle2;
-            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle1Val));
-            myPoints[4] = WebMath.RelativePoint(myPoints[5], angle1Val + angle, hypotenuse / 2);
-            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + angle1Val + angle, hypotenuse / 2);
-            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(angle2Val));
-            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - angle2Val + angle, hypotenuse / 2);
-            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - angle2Val + angle, hypotenuse / 2);
+            double hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle1));
+            myPoints[4] = WebMath.RelativePoint(myPoints[5], Angle1 + angle, hypotenuse / 2);
+            myPoints[0] = WebMath.RelativePoint(myPoints[5], 180 + Angle1 + angle, hypotenuse / 2);
+            hypotenuse = xcWidth / Math.Sin(WebGeometry.AngleToRad(Angle2));
+            myPoints[3] = WebMath.RelativePoint(myPoints[2], 180 - Angle2 + angle, hypotenuse / 2);
+            myPoints[1] = WebMath.RelativePoint(myPoints[2], 360 - Angle2 + angle, hypotenuse / 2);
         }
 
         /// <summary>
