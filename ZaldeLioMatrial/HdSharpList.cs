@@ -6,7 +6,7 @@ namespace ZaldeLioMatrial
 
     /// <summary>
     /// Priced accessory line tied to a window by WindowsId and to an order by SheetCode; every
-    /// member except none travels via DataContract serialization.
+    /// member travels via DataContract serialization.
     /// </summary>
     [DataContract()]
     public class HdSharpList
