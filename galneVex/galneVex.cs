@@ -79,9 +79,8 @@ namespace galneVex
                 myPoints[5] = new PointF(myPoints[3].X - 15, myPoints[3].Y);
             }
 
-            // The text is the length of points 0 to 1 rounded to one decimal, kept in step with
-            // GetValue.
-            _bzText = Math.Round(WebGeometry.Dist(myPoints[0], myPoints[1]), 1).ToString();
+            // The text is GetValue: the length of points 0 to 1 rounded to one decimal.
+            _bzText = GetValue().ToString();
         }
 
         /// <summary>
@@ -228,7 +227,7 @@ namespace galneVex
                 myPoints[4] = new PointF(myPoints[2].X - 15, myPoints[2].Y);
                 myPoints[5] = new PointF(myPoints[3].X - 15, myPoints[3].Y);
             }  
-            _bzText = Math.Round(WebGeometry.Dist(myPoints[0], myPoints[1]), 1).ToString();
+            _bzText = GetValue().ToString();
         }
     }
     #endregion
